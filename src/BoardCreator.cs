@@ -294,7 +294,10 @@ public class BoardCreator : MonoBehaviour, Board.Listener
 	
 	public void OnSquareFormed(Board.Data d1, Board.Data d2, Board.Data d3, Board.Data d4)
 	{
-		
+		foreach (Board.Data d in new Board.Data[] { d1, d2, d3, d4 })
+		{
+			d.mZeroObject.GetComponent<ZeroObject>().StartAnimation();
+		}
 	}
 
 	public void OnStateChangedZero(GameObject o, Board.State s)

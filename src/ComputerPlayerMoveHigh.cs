@@ -41,7 +41,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 				{
 					mMinMaxStarted = true;
 					
-					MoveData testData = GetBestAlphaBetaMove(-1000000, 1000000, true, 0);
+					MoveData testData = GamePreference.UseAlphaBetaPruning ? GetBestAlphaBetaMove(-1000000, 1000000, true, 0) : GetBestMinmaxMove(true, 0);
 				
 					// A search that ran out of time is kept only if it examined over 90% of the
 					// root moves; otherwise the greedy move stands and the search is skipped for

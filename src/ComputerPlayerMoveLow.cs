@@ -141,6 +141,13 @@ public class ComputerPlayerMoveLow : GameMove
 				{
 					Common.Log("Started interrupting AI Thread ... ");
 
+					// The search polls mIsElapsed, and Interrupt alone does not stop a thread that
+					// never waits.
+					lock (mMoveLock)
+					{
+						mIsElapsed = true;
+					}
+
 					mMoveProducer.Interrupt();
 
 					Common.Log("Completed interrupting AI Thread!");

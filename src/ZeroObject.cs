@@ -32,7 +32,7 @@ public class ZeroObject : MonoBehaviour
     if (mInstance == null)
     {
       mInstance = Instantiate(particleSystem);
-      mInstance.transform.SetParent(transform);
+      mInstance.transform.SetParent(transform, false);
       mInstance.SetActive(true);
       ParticleSystem[] ps = mInstance.GetComponentsInChildren<ParticleSystem>();
       foreach (ParticleSystem p in ps)

@@ -83,7 +83,15 @@ public static class Game
 
 	public static string Dot(int x, int y)
 	{
-		Vector3 p = Camera.main.WorldToScreenPoint(Object("Zero(" + y + "x" + x + ")").transform.TransformPoint(Vector3.zero));
+		return Place(Object("Zero(" + y + "x" + x + ")"));
+	}
+
+	/// <summary>
+	/// Where the object stands on the screen, in pixels.
+	/// </summary>
+	public static string Place(GameObject o)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(o.transform.TransformPoint(Vector3.zero));
 		return Math.Round(p.x) + " " + Math.Round(p.y);
 	}
 
