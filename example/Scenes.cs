@@ -77,7 +77,7 @@ public static class Scenes
 		panel.signOutButton = Button("SignOut", panel.gameObject, panel.OnSignOutClicked);
 		panel.leaderboardButton = Button("Leaderboard", panel.gameObject, panel.OnLeaderboardClicked);
 		panel.achievementsButton = Button("Achievements", panel.gameObject, panel.OnAchievementsClicked);
-		Spinner spinner = Add<Spinner>("Spinner", panel.gameObject);
+		Spinner spinner = Image("Spinner", panel.gameObject, "spinner").gameObject.AddComponent<Spinner>();
 		spinner.targetObject = Prefab("SpinnerDot");
 		spinner.targetObject.AddComponent<Image>().sprite = new Sprite("dot");
 		panel.spinner = spinner.gameObject;

@@ -26,6 +26,7 @@ namespace UnityEngine
 
 		private static readonly List<GameObject> mObjects = new List<GameObject>();
 		private static readonly Queue<Action> mMainThread = new Queue<Action>();
+		private static readonly List<Action> mDue = new List<Action>();
 		private static readonly Dictionary<string, MethodInfo> mMethods = new Dictionary<string, MethodInfo>();
 		private static Stopwatch mClock = Stopwatch.StartNew();
 
@@ -48,7 +49,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Queues a callback, from any thread, for the start of the next frame.
+		/// Queues a callback, from any thread, for the start of the frame after the one running
+		/// now; between frames, the next frame counts as the one running.
 		/// </summary>
 		public static void Post(Action callback)
 		{
@@ -87,19 +89,11 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.time = (float)mClock.Elapsed.TotalSeconds;
-			while (true)
+			foreach (Action callback in mDue.ToArray())
 			{
-				Action callback;
-				lock (mMainThread)
-				{
-					if (mMainThread.Count == 0)
-					{
-						break;
-					}
-					callback = mMainThread.Dequeue();
-				}
 				Run(callback);
 			}
+			mDue.Clear();
 			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 			foreach (GameObject o in mObjects.ToArray())
 			{
@@ -127,6 +121,11 @@ namespace UnityEngine
 				}
 			}
 			Input.Clear();
+			lock (mMainThread)
+			{
+				mDue.AddRange(mMainThread);
+				mMainThread.Clear();
+			}
 			if (Application.mPendingLevel >= 0)
 			{
 				int level = Application.mPendingLevel;
@@ -158,6 +157,7 @@ namespace UnityEngine
 			{
 				mMainThread.Clear();
 			}
+			mDue.Clear();
 			PlayerPrefs.Clear();
 			Input.Clear();
 			Application.mPendingLevel = -1;
