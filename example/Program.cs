@@ -50,25 +50,22 @@ public static class Program
 		switch (words[0])
 		{
 		case "down":
-			if (!point)
-			{
-				return false;
-			}
-			Engine.MouseDown(x, y);
-			break;
 		case "move":
-			if (!point)
-			{
-				return false;
-			}
-			Engine.MouseMove(x, y);
-			break;
 		case "up":
 			if (!point)
 			{
 				return false;
 			}
-			Engine.MouseUp(x, y);
+			if (words[0] == "down")
+			{
+				Engine.MouseDown(x, y);
+			} else if (words[0] == "up")
+			{
+				Engine.MouseUp(x, y);
+			} else
+			{
+				Engine.MouseMove(x, y);
+			}
 			break;
 		case "key":
 			KeyCode key;

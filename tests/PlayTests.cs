@@ -148,14 +148,18 @@ public class PlayTests
 		}
 	}
 
+	private static bool Searches()
+	{
+		WatchedHigh high = new WatchedHigh(Game.Board().GetBoard(), Game.Board().GetPlayer());
+		high.Search();
+		return high.Searched;
+	}
+
 	[Fact]
 	public void HighSearchesOnlyOnceItsGreedyPickHandsOverASquare()
 	{
 		Play("SinglePlayer", "High", 3);
-		BoardCreator creator = Game.Board();
-		WatchedHigh high = new WatchedHigh(creator.GetBoard(), creator.GetPlayer());
-		high.Search();
-		Assert.False(high.Searched);
+		Assert.False(Searches());
 
 		for (int x = 0; x < 2; x++)
 		{
@@ -164,8 +168,7 @@ public class PlayTests
 				At(x, y).mHasRightLine = false;
 			}
 		}
-		high.Search();
-		Assert.True(high.Searched);
+		Assert.True(Searches());
 	}
 
 	[Fact]
