@@ -89,7 +89,7 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.time = (float)mClock.Elapsed.TotalSeconds;
-			foreach (Action callback in mDue.ToArray())
+			foreach (Action callback in mDue)
 			{
 				Run(callback);
 			}
@@ -141,7 +141,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Unload()
 		{
-			foreach (GameObject o in mObjects.ToArray())
+			foreach (GameObject o in SceneObjects)
 			{
 				Object.Destroy(o);
 			}
@@ -175,18 +175,11 @@ namespace UnityEngine
 
 		internal static void CallEnable(GameObject o)
 		{
-			foreach (Component c in o.Components.ToArray())
+			foreach (MonoBehaviour b in o.GetComponentsInChildren<MonoBehaviour>())
 			{
-				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
+				if (b.enabled)
 				{
-					Call((MonoBehaviour)c, "OnEnable");
-				}
-			}
-			foreach (Transform child in o.transform.Children.ToArray())
-			{
-				if (child.gameObject.activeSelf)
-				{
-					CallEnable(child.gameObject);
+					Call(b, "OnEnable");
 				}
 			}
 		}

@@ -86,11 +86,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool IsDestroyed
-		{
-			get { return mDestroyed; }
-		}
-
 		internal List<Component> Components
 		{
 			get { return mComponents; }
@@ -142,11 +137,15 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();
-			Collect(found);
+			Collect(found, true);
 			return found.ToArray();
 		}
 
-		private void Collect<T>(List<T> found)
+		/// <summary>
+		/// This object's components of that type, then its children's, depth first; inactive
+		/// children are passed over when activeOnly is set.
+		/// </summary>
+		private void Collect<T>(List<T> found, bool activeOnly)
 		{
 			foreach (Component c in mComponents)
 			{
@@ -157,9 +156,9 @@ namespace UnityEngine
 			}
 			foreach (Transform child in mTransform.Children)
 			{
-				if (child.gameObject.activeSelf)
+				if (child.gameObject.activeSelf || !activeOnly)
 				{
-					child.gameObject.Collect(found);
+					child.gameObject.Collect(found, activeOnly);
 				}
 			}
 		}
@@ -196,7 +195,9 @@ namespace UnityEngine
 			{
 				return;
 			}
-			foreach (MonoBehaviour b in GetAll<MonoBehaviour>())
+			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+			Collect(behaviours, false);
+			foreach (MonoBehaviour b in behaviours)
 			{
 				Engine.Call(b, "OnDestroy");
 			}
@@ -212,23 +213,6 @@ namespace UnityEngine
 			{
 				child.gameObject.MarkDestroyed();
 			}
-		}
-
-		internal List<T> GetAll<T>()
-		{
-			List<T> all = new List<T>();
-			foreach (Component c in mComponents)
-			{
-				if (c is T)
-				{
-					all.Add((T)(object)c);
-				}
-			}
-			foreach (Transform child in mTransform.Children)
-			{
-				all.AddRange(child.gameObject.GetAll<T>());
-			}
-			return all;
 		}
 	}
 
