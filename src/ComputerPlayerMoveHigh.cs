@@ -117,8 +117,9 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			
 			AIBoard.ScorePair score = mBoard.SetRightOrTopPath(m.mFrom, m.mTo);
 			
-			// Includes the immediate score of the line itself, so scores add up along the path.
-			currentScore += score.mScore1 + score.mScore2;
+			// Includes the immediate score of the line itself, for the side that draws it, so scores
+			// add up along the path.
+			currentScore += computer ? score.mScore1 + score.mScore2 : -(score.mScore1 + score.mScore2);
 			
 			int squareFormedCount = 0;
 			
@@ -205,7 +206,8 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 
 	/// <summary>
 	/// Same search as GetBestMinmaxMove with alpha-beta cutoffs; alpha and beta are passed by
-	/// value, so a cutoff affects only this node and its descendants.
+	/// value, less the score of the line that leads to the child, so a cutoff affects only this
+	/// node and its descendants.
 	/// </summary>
 	protected virtual MoveData GetBestAlphaBetaMove(int alpha, int beta, bool computer, int depth)
 	{
@@ -254,7 +256,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			
 			AIBoard.ScorePair score = mBoard.SetRightOrTopPath(m.mFrom, m.mTo);
 			
-			currentScore += score.mScore1 + score.mScore2;
+			currentScore += computer ? score.mScore1 + score.mScore2 : -(score.mScore1 + score.mScore2);
 			
 			int squareFormedCount = 0;
 			
@@ -276,7 +278,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			if (squareFormedCount > 0)
 			{
 				// Moves again for elegible player			
-				MoveData mdata = GetBestAlphaBetaMove(alpha, beta, computer, depth + 1);
+				MoveData mdata = GetBestAlphaBetaMove(alpha - currentScore, beta - currentScore, computer, depth + 1);
 				currentScore += mdata.score;
 				
 				if (computer)
@@ -308,7 +310,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			}else
 			{
 				// Mins / Maxes...
-				MoveData cMoveData = GetBestAlphaBetaMove(alpha, beta, !computer, depth + 1);
+				MoveData cMoveData = GetBestAlphaBetaMove(alpha - currentScore, beta - currentScore, !computer, depth + 1);
 				currentScore += cMoveData.score;
 				
 				if (computer)
@@ -354,7 +356,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 	}
 	
 	/// <summary>
-	/// Score difference in squares times 100, plus or minus 100000 for a finished game, plus 100
+	/// Score difference in squares times 100, plus or minus 100000 for a won or lost game, plus 100
 	/// per square in the chain the side to move could take.
 	/// </summary>
 	protected int EvaluateScore(bool computer)
@@ -368,7 +370,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		{
 			if (WinningPlayer() == ComputerPlayer)
 				result += 100000;
-			else
+			else if (WinningPlayer() == HumanPlayer)
 				result += -100000;
 		}
 

@@ -23,6 +23,21 @@ public class PlayTests
 		return Game.Board().GetBoard().GetData(Game.Object("Zero(" + y + "x" + x + ")"));
 	}
 
+	/// <summary>
+	/// Marks drawn the lines right of and above the dots given as "xy" pairs.
+	/// </summary>
+	private static void Draw(string right, string top)
+	{
+		foreach (string xy in right.Split(' '))
+		{
+			At(xy[0] - '0', xy[1] - '0').mHasRightLine = false;
+		}
+		foreach (string xy in top.Split(' '))
+		{
+			At(xy[0] - '0', xy[1] - '0').mHasTopLine = false;
+		}
+	}
+
 	[Fact]
 	public void ATwoPlayerGameIsDraggedToItsEndAndAddsNothingToTheStatistics()
 	{
@@ -130,7 +145,7 @@ public class PlayTests
 	{
 		public bool Searched;
 
-		public WatchedHigh(Board b, Player p) : base(b, p, 30, 10)
+		public WatchedHigh(Board b, Player p, int depth) : base(b, p, depth, 10)
 		{
 		}
 
@@ -150,7 +165,7 @@ public class PlayTests
 
 	private static bool Searches()
 	{
-		WatchedHigh high = new WatchedHigh(Game.Board().GetBoard(), Game.Board().GetPlayer());
+		WatchedHigh high = new WatchedHigh(Game.Board().GetBoard(), Game.Board().GetPlayer(), 30);
 		high.Search();
 		return high.Searched;
 	}
@@ -169,6 +184,25 @@ public class PlayTests
 			}
 		}
 		Assert.True(Searches());
+	}
+
+	[Fact]
+	public void HighPlaysTheLineThatWinsAnEndgame()
+	{
+		Player player = Play("SinglePlayer", "High", 4);
+		Draw("00 10 20 12 22 03 23", "00 30 01 11 31 12");
+		player.SwitchTurn();
+		Game.WaitFor(() => player.GetTurn() == Player.Turn.Player1, 5);
+		Assert.False(At(2, 2).mHasTopLine);
+
+		// Five lines deep, the High level's depth in the editor, the human's squares count against
+		// the computer.
+		Play("SinglePlayer", "High", 4);
+		Draw("00 10 02 22", "00 20 30 11 31 12 22");
+		WatchedHigh high = new WatchedHigh(Game.Board().GetBoard(), Game.Board().GetPlayer(), 5);
+		high.Search();
+		high.Update();
+		Assert.False(At(0, 2).mHasTopLine);
 	}
 
 	[Fact]
