@@ -55,13 +55,12 @@ public class GameService
 		int scores	= preference.GetAndClearUnsavedScoresHuman ();
 		
 		if (wins > 0) {
-			// Each upload that has at least one win adds 1 step to every achievement, however many
-			// wins are pending.
-			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-amateur-id>", 1, (bool success) => { return; });
-			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-experienced-id>", 1, (bool success) => { return; });
-			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-veteran-id>", 1, (bool success) => { return; });
-			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-expert-id>", 1, (bool success) => { return; });
-			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-master-id>", 1, (bool success) => { return; });
+			// Each pending win adds 1 step to every achievement.
+			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-amateur-id>", wins, (bool success) => { return; });
+			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-experienced-id>", wins, (bool success) => { return; });
+			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-veteran-id>", wins, (bool success) => { return; });
+			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-expert-id>", wins, (bool success) => { return; });
+			PlayGamesPlatform.Instance.IncrementAchievement ("<achievement-master-id>", wins, (bool success) => { return; });
 			
 			Social.ReportScore(preference.GetCumulativeWins(), "<leaderboard-wins-id>", (bool success) => { return; });
 		}
@@ -75,18 +74,17 @@ public class GameService
 	{
 		if( PlayGamesPlatform.Instance.IsAuthenticated())
 		{
+			mIsSingedIn	= true;
 			if(mListener != null)
 			{
 				mListener.OnSingedIn(true);	
 			}
 		}
 		else{
-			// When no listener is set, mIsSingedIn is not updated, so IsSignedIn can stay false
-			// after a successful sign-in.
 			Social.localUser.Authenticate((bool success) => { 
+				mIsSingedIn	= success;
 				if(mListener != null)
 				{
-					mIsSingedIn	= success;
 					mListener.OnSingedIn(success);
 				}
 			});

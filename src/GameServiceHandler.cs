@@ -92,9 +92,10 @@ public class GameServiceHandler : MonoBehaviour
 	}
 	
 	public void OnSignInClicked() {
-		mGameService.SignIn();
-		// The spinner is hidden again by the listener when the sign-in callback arrives.
+		// The spinner is hidden again by the listener when the sign-in callback arrives, which is
+		// at once when the platform is already signed in.
 		spinner.SetActive (true);
+		mGameService.SignIn();
 	}
 	
 	public void OnSignOutClicked() {

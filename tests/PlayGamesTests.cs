@@ -50,6 +50,11 @@ public class PlayGamesTests
 		Game.Run("click SignOut");
 		Assert.True(Enabled("SignIn"));
 		Assert.False(Enabled("SignOut") || Enabled("Leaderboard") || Enabled("Achievements"));
+
+		Social.localUser.Authenticate(success => { });
+		Game.Run("wait 0.05", "click SignIn");
+		Assert.False(Game.Object("Spinner").activeSelf);
+		Assert.False(Enabled("SignIn"));
 	}
 
 	[Fact]
