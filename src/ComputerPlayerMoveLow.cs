@@ -63,7 +63,7 @@ public class ComputerPlayerMoveLow : GameMove
 		int idx1 = 0;
 		for(; number > 0; number--)
 		{
-			int randomIndex = alternateRandom.Next(number + idx1);
+			int randomIndex = alternateRandom.Next(idx1, number + idx1);
 			int temp = data[idx1];
 			data[idx1] = data[randomIndex];
 			data[randomIndex] = temp;

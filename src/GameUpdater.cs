@@ -67,6 +67,7 @@ public class GameUpdater : MonoBehaviour {
       if(Time.time - mStartTime > launchDelay)
       {
         winnerDialog.WonByPlayer(mPlayer.GetWinner());
+        mShowFinishedDialog = false;
       }
     }
   }
