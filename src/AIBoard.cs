@@ -43,10 +43,10 @@ public class AIBoard : Board {
 		for (int count = 0; count < l1; count++) {
 			for (int count2 = 0; count2 < l2; count2++) {
 				d = temp[count, count2];
-				if (d.mHasRightLine && d.mX + 1 < mColumns && d.mY < mRows) {
+				if (d.mRightLineFree && d.mX + 1 < mColumns && d.mY < mRows) {
 					moves.Add(new Move(d, mData[d.mX + 1, d.mY]));
 				}
-				if (d.mHasTopLine && d.mX < mColumns && d.mY + 1 < mRows) {
+				if (d.mTopLineFree && d.mX < mColumns && d.mY + 1 < mRows) {
 					moves.Add(new Move(d, mData[d.mX, d.mY + 1]));
 				}
 			}
@@ -59,9 +59,9 @@ public class AIBoard : Board {
 	/// </summary>
 	public void ClearRightOrTopPath(Data d1, Data d2) {
 		if (d1.mX + 1 == d2.mX && d1.mY == d2.mY) {
-			d1.mHasRightLine = true;
+			d1.mRightLineFree = true;
 		} else if(d1.mX == d2.mX && d1.mY + 1 == d2.mY) {
-			d1.mHasTopLine = true;
+			d1.mTopLineFree = true;
 		}
 	}
 
@@ -81,23 +81,23 @@ public class AIBoard : Board {
 			// Count starts at 1 for the new line itself, and each side already drawn adds one, so
 			// a square with two sides already drawn gives count 3 and -10.
 			int count = 1;
-			d1.mHasRightLine = false;
+			d1.mRightLineFree = false;
 			Data temp = GetBottom(d1);
 			Data temp2 = GetBottom(d2);
 			if (temp != null) {
 				ret.mScore1X1 = temp.mX;
 				ret.mScore1Y1 = temp.mY;
-				if (!temp.mHasTopLine) {
+				if (!temp.mTopLineFree) {
 					count++;
 				}
-				if (!temp.mHasRightLine) {
+				if (!temp.mRightLineFree) {
 					count++;
 				}
 			}
 			if (temp2 != null) {
 				ret.mScore1X2 = temp2.mX;
 				ret.mScore1Y2 = temp2.mY;
-				if (!temp2.mHasTopLine) {
+				if (!temp2.mTopLineFree) {
 					count++;
 				}
 			}
@@ -108,20 +108,20 @@ public class AIBoard : Board {
 			count = 1;
 			temp = GetTop(d1);
 			temp2 = GetTop(d2);
-			if (!d1.mHasTopLine) {
+			if (!d1.mTopLineFree) {
 				count++;
 			}
 			if (temp != null) {
 				ret.mScore2X1 = temp.mX;
 				ret.mScore2Y1 = temp.mY;
-				if (!temp.mHasRightLine) {
+				if (!temp.mRightLineFree) {
 					count++;
 				}
 			}
 			if (temp2 != null) {
 				ret.mScore2X2 = temp2.mX;
 				ret.mScore2Y2 = temp2.mY;
-				if (!d2.mHasTopLine) {
+				if (!d2.mTopLineFree) {
 					count++;
 				}
 			}
@@ -129,24 +129,24 @@ public class AIBoard : Board {
 		} else if (d1.mX == d2.mX && d1.mY + 1 == d2.mY) {
 
 			int count = 1;
-			d1.mHasTopLine = false;
+			d1.mTopLineFree = false;
 			Data temp = GetRight(d1);
 			Data temp2 = GetRight(d2);
 
 			if (temp != null) {
 				ret.mScore1X1 = temp.mX;
 				ret.mScore1Y1 = temp.mY;
-				if (!temp.mHasTopLine) {
+				if (!temp.mTopLineFree) {
 					count++;
 				}
 			}
 			if (temp2 != null) {
 				ret.mScore1X2 = temp2.mX;
 				ret.mScore1Y2 = temp2.mY;
-				if (!d1.mHasRightLine) {
+				if (!d1.mRightLineFree) {
 					count++;
 				}
-				if (!d2.mHasRightLine) {
+				if (!d2.mRightLineFree) {
 					count++;
 				}
 			}
@@ -159,17 +159,17 @@ public class AIBoard : Board {
 			if (temp != null) {
 				ret.mScore2X1 = temp.mX;
 				ret.mScore2Y1 = temp.mY;
-				if (!temp.mHasRightLine) {
+				if (!temp.mRightLineFree) {
 					count++;
 				}
-				if (!temp.mHasTopLine) {
+				if (!temp.mTopLineFree) {
 					count++;
 				}
 			}
 			if (temp2 != null) {
 				ret.mScore2X2 = temp2.mX;
 				ret.mScore2Y2 = temp2.mY;
-				if (!temp2.mHasRightLine) {
+				if (!temp2.mRightLineFree) {
 					count++;
 				}
 			}

@@ -21,8 +21,8 @@ public class Board {
 		/// <summary>
 		/// True means the line is still free; drawing it sets this to false.
 		/// </summary>
-		public bool mHasRightLine = true;
-		public bool mHasTopLine = true;
+		public bool mRightLineFree = true;
+		public bool mTopLineFree = true;
 	}
 	public struct Move {
 		public Data mFrom;
@@ -199,13 +199,13 @@ public class Board {
 		bool ret = false;
 		if(areNeighbours(d1, d2)) {
 			if (IsRightof(d1, d2)) {
-				ret = d1.mHasRightLine;
+				ret = d1.mRightLineFree;
 			} else if (IsTopof(d1, d2)) {
-				ret = d1.mHasTopLine;
+				ret = d1.mTopLineFree;
 			} else if(IsLeftof(d1, d2)) {
-				ret = d2.mHasRightLine;
+				ret = d2.mRightLineFree;
 			} else if(IsBottomof(d1, d2)) {
-				ret = d2.mHasTopLine;
+				ret = d2.mTopLineFree;
 			}
 		}
 		return ret;
@@ -224,7 +224,7 @@ public class Board {
 		bool ret = false;
 		if(areNeighbours(d1, d2)) {
 			if(IsRightof(d1, d2)) {
-				d1.mHasRightLine = false;
+				d1.mRightLineFree = false;
 				// mListener is used here without a null check, unlike below.
 				LineRenderer line = d1.mRightLineObject.GetComponent<LineRenderer>();
 				line.SetVertexCount(2);
@@ -235,7 +235,7 @@ public class Board {
 				ret = true;
 				mListener.OnLineAdded(line);
 			} else if(IsTopof(d1, d2)) {
-				d1.mHasTopLine = false;
+				d1.mTopLineFree = false;
 				LineRenderer line = d1.mTopLineObject.GetComponent<LineRenderer>();
 				line.SetVertexCount(2);
 				line.SetPosition(0, d1.mZeroObject.transform.localPosition);
@@ -245,7 +245,7 @@ public class Board {
 				ret = true;
 				mListener.OnLineAdded(line);
 			} else if(IsLeftof(d1, d2)) {
-				d2.mHasRightLine = false;
+				d2.mRightLineFree = false;
 				LineRenderer line = d2.mRightLineObject.GetComponent<LineRenderer>();
 				line.SetVertexCount(2);
 				line.SetPosition(0, d1.mZeroObject.transform.localPosition);
@@ -255,7 +255,7 @@ public class Board {
 				ret = true;
 				mListener.OnLineAdded(line);
 			} else if(IsBottomof(d1, d2)) {
-				d2.mHasTopLine = false;
+				d2.mTopLineFree = false;
 				LineRenderer line = d2.mTopLineObject.GetComponent<LineRenderer>();
 				line.SetVertexCount(2);
 				line.SetPosition(0, d1.mZeroObject.transform.localPosition);
@@ -296,7 +296,7 @@ public class Board {
 			
 			bool isSquareFormed = false;
 			if (temp1 != null && temp2 != null) {
-				isSquareFormed = (!temp1.mHasTopLine && !temp2.mHasTopLine && !temp1.mHasRightLine);	
+				isSquareFormed = (!temp1.mTopLineFree && !temp2.mTopLineFree && !temp1.mRightLineFree);	
 			}			
 			if(isSquareFormed) {
 				NotifySqureFormation(d1, d2, temp1, temp2);
@@ -307,7 +307,7 @@ public class Board {
 			temp1 = GetTop(d1);
 			temp2 = GetTop(d2);
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!d1.mHasTopLine && !d2.mHasTopLine && !temp1.mHasRightLine);	
+				isSquareFormed = (!d1.mTopLineFree && !d2.mTopLineFree && !temp1.mRightLineFree);	
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(d1, d2, temp1, temp2);
@@ -323,7 +323,7 @@ public class Board {
 			
 			bool isSquareFormed = false;
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!temp1.mHasTopLine && !temp2.mHasTopLine && !temp1.mHasRightLine);		
+				isSquareFormed = (!temp1.mTopLineFree && !temp2.mTopLineFree && !temp1.mRightLineFree);		
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(d1, d2, temp1, temp2);
@@ -334,7 +334,7 @@ public class Board {
 			temp1 = GetTop(d1);
 			temp2 = GetTop(d2);
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!d1.mHasTopLine && !d2.mHasTopLine && !temp1.mHasRightLine);	
+				isSquareFormed = (!d1.mTopLineFree && !d2.mTopLineFree && !temp1.mRightLineFree);	
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(d1, d2, temp1, temp2);
@@ -347,7 +347,7 @@ public class Board {
 			
 			bool isSquareFormed = false;
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!d1.mHasRightLine && !d2.mHasRightLine && !temp2.mHasTopLine);	
+				isSquareFormed = (!d1.mRightLineFree && !d2.mRightLineFree && !temp2.mTopLineFree);	
 			}			
 			if(isSquareFormed) {
 				NotifySqureFormation(temp1, d1, temp2, d2);
@@ -358,7 +358,7 @@ public class Board {
 			temp1 = GetLeft(d1);
 			temp2 = GetLeft(d2);
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!temp1.mHasRightLine && !temp2.mHasRightLine && !temp2.mHasTopLine);	
+				isSquareFormed = (!temp1.mRightLineFree && !temp2.mRightLineFree && !temp2.mTopLineFree);	
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(temp1, d1, temp2, d2);
@@ -373,7 +373,7 @@ public class Board {
 			
 			bool isSquareFormed = false;
 			if (temp1 != null && temp2 != null) { 
-				isSquareFormed = (!d1.mHasRightLine && !d2.mHasRightLine && !temp2.mHasTopLine);		
+				isSquareFormed = (!d1.mRightLineFree && !d2.mRightLineFree && !temp2.mTopLineFree);		
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(temp1, d1, temp2, d2);
@@ -384,7 +384,7 @@ public class Board {
 			temp1 = GetLeft(d1);
 			temp2 = GetLeft(d2);
 			if (temp1 != null && temp2 != null) {
-				isSquareFormed = (!temp1.mHasRightLine && !temp2.mHasRightLine && !temp2.mHasTopLine);	
+				isSquareFormed = (!temp1.mRightLineFree && !temp2.mRightLineFree && !temp2.mTopLineFree);	
 			}
 			if(isSquareFormed) {
 				NotifySqureFormation(temp1, d1, temp2, d2);
@@ -455,18 +455,18 @@ public class Board {
 	/// </summary>
 	public bool HasFreeNeighbour(Data d) {
 		
-		bool ret = d.mHasRightLine || d.mHasTopLine;
+		bool ret = d.mRightLineFree || d.mTopLineFree;
 		if(!ret) {
 			Data temp = GetBottom(d);
 			if(temp != null) {
-				ret = temp.mHasTopLine;
+				ret = temp.mTopLineFree;
 			}
 		}
 		
 		if(!ret) {
 			Data temp = GetLeft(d);
 			if (temp != null) {
-				ret = temp.mHasRightLine;
+				ret = temp.mRightLineFree;
 			}
 		}
 		return ret;

@@ -194,9 +194,9 @@ public class ComputerPlayerMoveLow : GameMove
 	public void ClearRightOrTopPath(Board.Data d1, Board.Data d2)
 	{
 		if (d1.mX + 1 == d2.mX && d1.mY == d2.mY)
-			d1.mHasRightLine = true;
+			d1.mRightLineFree = true;
 		else if (d1.mX == d2.mX && d1.mY + 1 == d2.mY)
-			d1.mHasTopLine = true;
+			d1.mTopLineFree = true;
 	}
 	
 	public void FindAMove()

@@ -146,33 +146,33 @@ public class BoardTests : Board.Listener
 		{
 			if (sides == 1)
 			{
-				At(0, 0).mHasRightLine = false;
+				At(0, 0).mRightLineFree = false;
 			} else if (sides == 2)
 			{
-				At(0, 0).mHasTopLine = false;
+				At(0, 0).mTopLineFree = false;
 			} else if (sides == 3)
 			{
-				At(1, 0).mHasTopLine = false;
+				At(1, 0).mTopLineFree = false;
 			}
 			AIBoard.ScorePair score = mBoard.SetRightOrTopPath(At(0, 1), At(1, 1));
 			Assert.Equal(expected[sides], score.mScore1);
 			Assert.Equal(AIBoard.ScoreLine1, score.mScore2);
-			Assert.False(At(0, 1).mHasRightLine);
+			Assert.False(At(0, 1).mRightLineFree);
 			mBoard.ClearRightOrTopPath(At(0, 1), At(1, 1));
-			Assert.True(At(0, 1).mHasRightLine);
+			Assert.True(At(0, 1).mRightLineFree);
 		}
 
 		// A vertical line between a square with three sides (right) and one with two (left).
-		At(1, 1).mHasRightLine = false;
-		At(2, 1).mHasTopLine = false;
-		At(1, 2).mHasRightLine = false;
-		At(0, 2).mHasRightLine = false;
-		At(0, 1).mHasTopLine = false;
+		At(1, 1).mRightLineFree = false;
+		At(2, 1).mTopLineFree = false;
+		At(1, 2).mRightLineFree = false;
+		At(0, 2).mRightLineFree = false;
+		At(0, 1).mTopLineFree = false;
 		AIBoard.ScorePair pair = mBoard.SetRightOrTopPath(At(1, 1), At(1, 2));
 		Assert.Equal(AIBoard.ScoreLine4, pair.mScore1);
 		Assert.Equal(AIBoard.ScoreLine3, pair.mScore2);
-		Assert.False(At(1, 1).mHasTopLine);
+		Assert.False(At(1, 1).mTopLineFree);
 		mBoard.ClearRightOrTopPath(At(1, 1), At(1, 2));
-		Assert.True(At(1, 1).mHasTopLine);
+		Assert.True(At(1, 1).mTopLineFree);
 	}
 }

@@ -30,11 +30,11 @@ public class PlayTests
 	{
 		foreach (string xy in right.Split(' '))
 		{
-			At(xy[0] - '0', xy[1] - '0').mHasRightLine = false;
+			At(xy[0] - '0', xy[1] - '0').mRightLineFree = false;
 		}
 		foreach (string xy in top.Split(' '))
 		{
-			At(xy[0] - '0', xy[1] - '0').mHasTopLine = false;
+			At(xy[0] - '0', xy[1] - '0').mTopLineFree = false;
 		}
 	}
 
@@ -132,12 +132,12 @@ public class PlayTests
 		foreach (string level in new string[] { "Low", "Medium", "High" })
 		{
 			Player player = Play("SinglePlayer", level, 3);
-			At(0, 0).mHasRightLine = false;
-			At(0, 0).mHasTopLine = false;
-			At(1, 0).mHasTopLine = false;
+			At(0, 0).mRightLineFree = false;
+			At(0, 0).mTopLineFree = false;
+			At(1, 0).mTopLineFree = false;
 			player.SwitchTurn();
 			Game.WaitFor(() => player.GetPlayer2Score() == 1, 3);
-			Assert.False(At(0, 1).mHasRightLine);
+			Assert.False(At(0, 1).mRightLineFree);
 		}
 	}
 
@@ -180,7 +180,7 @@ public class PlayTests
 		{
 			for (int y = 0; y < 3; y++)
 			{
-				At(x, y).mHasRightLine = false;
+				At(x, y).mRightLineFree = false;
 			}
 		}
 		Assert.True(Searches());
@@ -193,7 +193,7 @@ public class PlayTests
 		Draw("00 10 20 12 22 03 23", "00 30 01 11 31 12");
 		player.SwitchTurn();
 		Game.WaitFor(() => player.GetTurn() == Player.Turn.Player1, 5);
-		Assert.False(At(2, 2).mHasTopLine);
+		Assert.False(At(2, 2).mTopLineFree);
 
 		// Five lines deep, the High level's depth in the editor, the human's squares count against
 		// the computer.
@@ -202,7 +202,7 @@ public class PlayTests
 		WatchedHigh high = new WatchedHigh(Game.Board().GetBoard(), Game.Board().GetPlayer(), 5);
 		high.Search();
 		high.Update();
-		Assert.False(At(0, 2).mHasTopLine);
+		Assert.False(At(0, 2).mTopLineFree);
 	}
 
 	[Fact]
@@ -213,7 +213,7 @@ public class PlayTests
 		{
 			for (int y = 0; y < 5; y++)
 			{
-				At(x, y).mHasRightLine = false;
+				At(x, y).mRightLineFree = false;
 			}
 		}
 		player.SwitchTurn();
