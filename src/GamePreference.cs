@@ -142,10 +142,9 @@ public class GamePreference
 	}
 
 	/// <summary>
-	/// Despite the name, this adds s to the running totals rather than replacing them, then saves
-	/// both halves.
+	/// Adds s to the running totals, then saves both halves.
 	/// </summary>
-	public void SetLowDifficultyWins(Score s)
+	public void AddLowDifficultyWins(Score s)
 	{
 		mLowDifficultyWins.mHumanScore		+= s.mHumanScore;
 		mLowDifficultyWins.mComputerScore	+= s.mComputerScore;
@@ -158,7 +157,7 @@ public class GamePreference
 		return mMediumDifficultyWins;
 	}
 
-	public void SetMediumDifficultyWins(Score s)
+	public void AddMediumDifficultyWins(Score s)
 	{
 		mMediumDifficultyWins.mHumanScore		+= s.mHumanScore;
 		mMediumDifficultyWins.mComputerScore	+= s.mComputerScore;
@@ -171,7 +170,7 @@ public class GamePreference
 		return mHighDifficultyWins;
 	}
 
-	public void SetHighDifficultyWins(Score s)
+	public void AddHighDifficultyWins(Score s)
 	{
 		mHighDifficultyWins.mHumanScore		+= s.mHumanScore;
 		mHighDifficultyWins.mComputerScore	+= s.mComputerScore;
@@ -184,7 +183,7 @@ public class GamePreference
 		return mLowDifficultyScore;
 	}
 
-	public void SetLowDifficultyScores(Score s)
+	public void AddLowDifficultyScores(Score s)
 	{
 		mLowDifficultyScore.mHumanScore		+= s.mHumanScore;
 		mLowDifficultyScore.mComputerScore	+= s.mComputerScore;
@@ -197,7 +196,7 @@ public class GamePreference
 		return mMediumDifficultyScore;
 	}
 
-	public void SetMediumDifficultyScores(Score s)
+	public void AddMediumDifficultyScores(Score s)
 	{
 		mMediumDifficultyScore.mHumanScore		+= s.mHumanScore;
 		mMediumDifficultyScore.mComputerScore	+= s.mComputerScore;
@@ -210,7 +209,7 @@ public class GamePreference
 		return mHighDifficultyScore;
 	}
 
-	public void SetHighDifficultyScores(Score s)
+	public void AddHighDifficultyScores(Score s)
 	{
 		mHighDifficultyScore.mHumanScore		+= s.mHumanScore;
 		mHighDifficultyScore.mComputerScore	+= s.mComputerScore;
@@ -323,16 +322,16 @@ public class GamePreference
 			// during a game moves the result to the new level.
 			switch (mDifficultyLevel) {
 			case DifficultyLevel.Low:
-				SetLowDifficultyWins (winner);
-				SetLowDifficultyScores (score);
+				AddLowDifficultyWins (winner);
+				AddLowDifficultyScores (score);
 				break;
 			case DifficultyLevel.Medium:
-				SetMediumDifficultyWins (winner);
-				SetMediumDifficultyScores (score);
+				AddMediumDifficultyWins (winner);
+				AddMediumDifficultyScores (score);
 				break;
 			case DifficultyLevel.High:
-				SetHighDifficultyWins (winner);
-				SetHighDifficultyScores (score);
+				AddHighDifficultyWins (winner);
+				AddHighDifficultyScores (score);
 				break;
 			}
 		}
