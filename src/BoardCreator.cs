@@ -83,19 +83,16 @@ public class BoardCreator : MonoBehaviour, Board.Listener
 		int count = GamePreference.GetInstance().GetZerosCount();
 		int width = count;
 
-		float div1 = BoardPercentage;
-		float v = boardCamera.orthographicSize * 2;
-		float wholeBoardWidth = div1 * v;
+		float wholeBoardHeight = BoardPercentage * boardCamera.orthographicSize * 2;
 		
-		// Despite its name this spans the horizontal extent: the vertical size times the aspect
-		// ratio. For orthographic size 5 on a 1920x1080 screen with percentage 1 it is about 17.8
-		// units.
-		float wholeBoardHeight = (boardCamera.orthographicSize * 2) * Screen.width / Screen.height * BoardWidthPercentage;
+		// The vertical size times the aspect ratio. For orthographic size 5 on a 1920x1080 screen
+		// with percentage 1 it is about 17.8 units.
+		float wholeBoardWidth = (boardCamera.orthographicSize * 2) * Screen.width / Screen.height * BoardWidthPercentage;
 		
 		// Columns divide the horizontal span and rows the vertical one; with width equal to count
 		// the grid is square in dots but cells may be rectangular.
-		float cellWidth = wholeBoardHeight / width;
-		float cellHeight = wholeBoardWidth / count;
+		float cellWidth = wholeBoardWidth / width;
+		float cellHeight = wholeBoardHeight / count;
 
 		Board.Data[,] datas = new Board.Data[width, count];
 
@@ -105,43 +102,43 @@ public class BoardCreator : MonoBehaviour, Board.Listener
 			{
 				datas[x, y] = new Board.Data();
 
-				GameObject o = Instantiate(zeroObject) as GameObject;
+				GameObject zero = Instantiate(zeroObject);
 			
-				o.name = "Zero(" + y + "x" + x + ")";
+				zero.name = "Zero(" + y + "x" + x + ")";
 
-				o.transform.parent = transform;
-				o.SetActive(true);
+				zero.transform.parent = transform;
+				zero.SetActive(true);
 
 				// Centres the grid on the parent: column 0 sits half a cell in from the left edge.
-				float constantWidthDelta = (float)x * cellWidth + cellWidth / 2 - wholeBoardHeight / 2;
-			    float constantHeightDelta = (float)y * cellHeight + cellHeight / 2 - wholeBoardWidth / 2;
+				float constantWidthDelta = x * cellWidth + cellWidth / 2 - wholeBoardWidth / 2;
+			    float constantHeightDelta = y * cellHeight + cellHeight / 2 - wholeBoardHeight / 2;
             
 				float zValueForClickable = 0;
 
 			    float actualWidth = cellWidth * cellSizePercentage;
 			    float actualHeight = cellHeight * cellSizePercentage;
-			    float mWidthHeight = Math.Min(actualWidth, actualHeight);
+			    float actualDepth = Math.Min(actualWidth, actualHeight);
 
 			    // Every zero gets the same scale, so keeping only the last one computed is enough
 			    // for the animations.
-			    mOriginalZeroScale = new Vector3(actualWidth, actualHeight, mWidthHeight);
+			    mOriginalZeroScale = new Vector3(actualWidth, actualHeight, actualDepth);
             
-				o.transform.localPosition = new Vector3(constantWidthDelta, constantHeightDelta, zValueForClickable);
-				o.transform.localScale = mOriginalZeroScale;
+				zero.transform.localPosition = new Vector3(constantWidthDelta, constantHeightDelta, zValueForClickable);
+				zero.transform.localScale = mOriginalZeroScale;
 
-				GameObject o1 = Instantiate(lineObject) as GameObject;
-				o1.transform.SetParent(transform, false);
-				o1.SetActive(true);
+				GameObject topLine = Instantiate(lineObject);
+				topLine.transform.SetParent(transform, false);
+				topLine.SetActive(true);
 
-				GameObject o2 = Instantiate(lineObject) as GameObject;
-				o2.transform.SetParent(transform, false);
-				o2.SetActive(true);
+				GameObject rightLine = Instantiate(lineObject);
+				rightLine.transform.SetParent(transform, false);
+				rightLine.SetActive(true);
 
 				datas[x, y].mX = x;
 				datas[x, y].mY = y;
-				datas[x, y].mZeroObject = o;
-				datas[x, y].mRightLineObject = o2;
-				datas[x, y].mTopLineObject = o1;
+				datas[x, y].mZeroObject = zero;
+				datas[x, y].mRightLineObject = rightLine;
+				datas[x, y].mTopLineObject = topLine;
 
 				// Called before mBoard exists; the Normal branch only touches materials and
 				// mMoves, never mBoard.
@@ -170,7 +167,7 @@ public class BoardCreator : MonoBehaviour, Board.Listener
 		mInkParticles = new GameObject[inkParticleCount];
 		for (int i = 0; i < inkParticleCount; i++)
 		{
-			mInkParticles[i] = Instantiate(inkParticle) as GameObject;
+			mInkParticles[i] = Instantiate(inkParticle);
 			
 			mInkParticles[i].SetActive(false);
 			
