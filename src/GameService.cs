@@ -10,12 +10,12 @@ public class GameService
 {
 	public class Listener
 	{
-		public virtual void OnSingedIn(bool success)
+		public virtual void OnSignedIn(bool success)
 		{
 		}
 	}
 	private Listener		mListener;
-	private bool			mIsSingedIn;
+	private bool			mIsSignedIn;
 
 	private GameService()
 	{
@@ -74,18 +74,18 @@ public class GameService
 	{
 		if( PlayGamesPlatform.Instance.IsAuthenticated())
 		{
-			mIsSingedIn	= true;
+			mIsSignedIn	= true;
 			if(mListener != null)
 			{
-				mListener.OnSingedIn(true);	
+				mListener.OnSignedIn(true);	
 			}
 		}
 		else{
 			Social.localUser.Authenticate((bool success) => { 
-				mIsSingedIn	= success;
+				mIsSignedIn	= success;
 				if(mListener != null)
 				{
-					mListener.OnSingedIn(success);
+					mListener.OnSignedIn(success);
 				}
 			});
 		}
@@ -95,12 +95,12 @@ public class GameService
 		if(PlayGamesPlatform.Instance.IsAuthenticated())
 		{
 			PlayGamesPlatform.Instance.SignOut();
-			mIsSingedIn	= false;
+			mIsSignedIn	= false;
 		}
 	}
 	
 	public bool IsSignedIn () {
-		return mIsSingedIn;
+		return mIsSignedIn;
 	}
 		
 	public void ShowAchievements()

@@ -26,7 +26,7 @@ public class GameServiceHandler : MonoBehaviour
 			mOwner	= h;
 		}
 
-		public override void OnSingedIn(bool success) {
+		public override void OnSignedIn(bool success) {
 			mOwner.SetUI(success);
 			mOwner.spinner.SetActive (false);
 		}
