@@ -9,7 +9,7 @@ public class Ads : MonoBehaviour {
 
   private InterstitialAd interstitial;
 	private string adUnitIdBanner = "YOUR_BANNER_AD_UNIT_ID";
-	private string adUnitIdInterstital = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+	private string adUnitIdInterstitial = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
 	public float heightPercentage = 0.1f;
 
@@ -40,7 +40,7 @@ public class Ads : MonoBehaviour {
 
 	private void RequestInterstitial () {
 
-		interstitial = new InterstitialAd(adUnitIdInterstital);
+		interstitial = new InterstitialAd(adUnitIdInterstitial);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
 	}

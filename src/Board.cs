@@ -299,7 +299,7 @@ public class Board {
 				isSquareFormed = (!temp1.mTopLineFree && !temp2.mTopLineFree && !temp1.mRightLineFree);	
 			}			
 			if(isSquareFormed) {
-				NotifySqureFormation(d1, d2, temp1, temp2);
+				NotifySquareFormation(d1, d2, temp1, temp2);
 			}			
 			ret = ret || isSquareFormed;
 			
@@ -310,14 +310,14 @@ public class Board {
 				isSquareFormed = (!d1.mTopLineFree && !d2.mTopLineFree && !temp1.mRightLineFree);	
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(d1, d2, temp1, temp2);
+				NotifySquareFormation(d1, d2, temp1, temp2);
 			}			
 			ret = ret || isSquareFormed;
 			
 		} else if(IsLeftof(d1, d2)) {
 			
 			// Swaps so d1 is always the left dot and the right-of checks can be reused.
-			Data ttt = d1; d1 = d2; d2 = ttt;
+			Data temp = d1; d1 = d2; d2 = temp;
 			temp1 = GetBottom(d1);
 			temp2 = GetBottom(d2);
 			
@@ -326,7 +326,7 @@ public class Board {
 				isSquareFormed = (!temp1.mTopLineFree && !temp2.mTopLineFree && !temp1.mRightLineFree);		
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(d1, d2, temp1, temp2);
+				NotifySquareFormation(d1, d2, temp1, temp2);
 			}
 			ret = ret || isSquareFormed;
 			
@@ -337,7 +337,7 @@ public class Board {
 				isSquareFormed = (!d1.mTopLineFree && !d2.mTopLineFree && !temp1.mRightLineFree);	
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(d1, d2, temp1, temp2);
+				NotifySquareFormation(d1, d2, temp1, temp2);
 			}
 			ret = ret || isSquareFormed;
 			
@@ -350,7 +350,7 @@ public class Board {
 				isSquareFormed = (!d1.mRightLineFree && !d2.mRightLineFree && !temp2.mTopLineFree);	
 			}			
 			if(isSquareFormed) {
-				NotifySqureFormation(temp1, d1, temp2, d2);
+				NotifySquareFormation(temp1, d1, temp2, d2);
 			}			
 			ret = ret || isSquareFormed;
 			
@@ -361,7 +361,7 @@ public class Board {
 				isSquareFormed = (!temp1.mRightLineFree && !temp2.mRightLineFree && !temp2.mTopLineFree);	
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(temp1, d1, temp2, d2);
+				NotifySquareFormation(temp1, d1, temp2, d2);
 			}			
 			ret = ret || isSquareFormed;
 			
@@ -376,7 +376,7 @@ public class Board {
 				isSquareFormed = (!d1.mRightLineFree && !d2.mRightLineFree && !temp2.mTopLineFree);		
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(temp1, d1, temp2, d2);
+				NotifySquareFormation(temp1, d1, temp2, d2);
 			}			
 			ret = ret || isSquareFormed;
 			
@@ -387,7 +387,7 @@ public class Board {
 				isSquareFormed = (!temp1.mRightLineFree && !temp2.mRightLineFree && !temp2.mTopLineFree);	
 			}
 			if(isSquareFormed) {
-				NotifySqureFormation(temp1, d1, temp2, d2);
+				NotifySquareFormation(temp1, d1, temp2, d2);
 			}			
 			ret = ret || isSquareFormed;
 			
@@ -399,7 +399,7 @@ public class Board {
 	/// Credits the square to whoever holds the turn and puts that player's marker at the square's
 	/// centre.
 	/// </summary>
-	protected void NotifySqureFormation(Data d1, Data d2, Data d3, Data d4) {
+	protected void NotifySquareFormation(Data d1, Data d2, Data d3, Data d4) {
 		if (mListener != null) {
 			State state = State.Normal;
 			GameObject obj;

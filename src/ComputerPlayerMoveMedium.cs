@@ -123,7 +123,7 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 		
 		while(!stopLoop)
 		{
-			int squareCaputred = 0;
+			int squareCaptured = 0;
 
 			for (int index = 0; index < moveList.Count; index++)
 			{
@@ -176,7 +176,7 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 					mBoard.ClearRightOrTopPath(m.mFrom, m.mTo);
 				}
 				
-				squareCaputred += squareCounter;
+				squareCaptured += squareCounter;
 			}
 
 			for (int index = 0; index < indexToBeRemoved.Count; index++)
@@ -188,7 +188,7 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 
 			indexToBeRemoved.Clear();
 			
-			stopLoop = stopLoop || mIsElapsed || squareCaputred == 0;
+			stopLoop = stopLoop || mIsElapsed || squareCaptured == 0;
 		}
 		
 		foreach (Board.Move m in doneList)
