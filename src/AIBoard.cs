@@ -35,14 +35,12 @@ public class AIBoard : Board {
 
 		Data d;
 
-		Data[,] temp = mData;
+		int l1 = mData.GetLength( 0 );
+		int l2 = mData.GetLength( 1 );
 
-		int l1 = temp.GetLength( 0 );
-		int l2 = temp.GetLength( 1 );
-
-		for (int count = 0; count < l1; count++) {
-			for (int count2 = 0; count2 < l2; count2++) {
-				d = temp[count, count2];
+		for (int x = 0; x < l1; x++) {
+			for (int y = 0; y < l2; y++) {
+				d = mData[x, y];
 				if (d.mRightLineFree && d.mX + 1 < mColumns && d.mY < mRows) {
 					moves.Add(new Move(d, mData[d.mX + 1, d.mY]));
 				}

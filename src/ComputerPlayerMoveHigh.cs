@@ -100,7 +100,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 
 		result.hasResult = true;
 		
-		Board.Move bestMove; bestMove = new Board.Move();
+		Board.Move bestMove = new Board.Move();
 		
 		int bestScore = -1000000;
 		
@@ -196,7 +196,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		}
 
 		// Share of moves examined before the time ran out; 1 means the level was searched fully.
-		result.proportion = (float)index / (float)list.Count;
+		result.proportion = (float)index / list.Count;
 		
 		result.move = bestMove;
 		result.score = bestScore;
@@ -237,7 +237,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		
 		result.hasResult = true;
 		
-		Board.Move bestMove; bestMove = new Board.Move();
+		Board.Move bestMove = new Board.Move();
 		
 		int bestScore = -1000000;
 		
@@ -350,7 +350,7 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		
 		result.move = bestMove;
 		result.score = bestScore;
-		result.proportion = (float)index / (float)list.Count;
+		result.proportion = (float)index / list.Count;
 		
 		return result;
 	}

@@ -15,7 +15,7 @@ public abstract class GameMove
 	public GameMove(Board b, Player p)
 	{
 		// A non-null board must actually be an AIBoard, or this cast throws InvalidCastException.
-		this.mBoard = b != null ? (AIBoard)b : null;
+		this.mBoard = (AIBoard)b;
 		this.mPlayer = p;
 	}
 

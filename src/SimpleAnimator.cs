@@ -66,7 +66,7 @@ public class SimpleAnimator : MonoBehaviour
     }
     Data d1 = new Data();
     d1.mObject = o;
-    d1.mStartTime = Time.time;;
+    d1.mStartTime = Time.time;
     d1.mType = Type.Scale;
     d1.mFrom = f;
     d1.mTo = t;
