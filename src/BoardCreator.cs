@@ -147,7 +147,7 @@ public class BoardCreator : MonoBehaviour, Board.Listener
 		}
 
 		// Larger boards enlarge selected neighbours more: 8 dots gives 1.5x, 16 dots gives 2x.
-		float scaleFactor = 1 + count / 16f;
+		float scaleFactor = 1 + (float)count / GamePreference.MaxZerosPerRow;
 		
 		mSelectZeroScale = mOriginalZeroScale * scaleFactor;
 

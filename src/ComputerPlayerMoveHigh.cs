@@ -37,11 +37,11 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			if (!mElapsedThisMove)
 			{
 				// Once the search has been used in a game it stays on for every later move.
-				if (mMinMaxStarted || data.score <= -10)
+				if (mMinMaxStarted || data.score <= AIBoard.ScoreLine3)
 				{
 					mMinMaxStarted = true;
 					
-					MoveData testData = GamePreference.UseAlphaBetaPruning ? GetBestAlphaBetaMove(-1000000, 1000000, true, 0) : GetBestMinmaxMove(true, 0);
+					MoveData testData = GamePreference.UseAlphaBetaPruning ? GetBestAlphaBetaMove(AIBoard.ScoreMin, AIBoard.ScoreMax, true, 0) : GetBestMinmaxMove(true, 0);
 				
 					// A search that ran out of time is kept only if it examined over 90% of the
 					// root moves; otherwise the greedy move stands and the search is skipped for
@@ -102,10 +102,10 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		
 		Board.Move bestMove = new Board.Move();
 		
-		int bestScore = -1000000;
+		int bestScore = AIBoard.ScoreMin;
 		
 		if (!computer)
-			bestScore = 1000000;
+			bestScore = AIBoard.ScoreMax;
 		
 		int index;
 		
@@ -123,12 +123,12 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			
 			int squareFormedCount = 0;
 			
-			if (score.mScore1 >= 100)
+			if (score.mScore1 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
 			
-			if (score.mScore2 >= 100)
+			if (score.mScore2 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
@@ -239,10 +239,10 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		
 		Board.Move bestMove = new Board.Move();
 		
-		int bestScore = -1000000;
+		int bestScore = AIBoard.ScoreMin;
 		
 		if (!computer)
-			bestScore = 1000000;
+			bestScore = AIBoard.ScoreMax;
 		
 		bool shouldStop = false;
 		
@@ -260,12 +260,12 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 			
 			int squareFormedCount = 0;
 			
-			if (score.mScore1 >= 100)
+			if (score.mScore1 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
 			
-			if (score.mScore2 >= 100)
+			if (score.mScore2 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
@@ -369,9 +369,9 @@ public class ComputerPlayerMoveHigh : ComputerPlayerMoveMedium
 		if (IsFinished())
 		{
 			if (WinningPlayer() == ComputerPlayer)
-				result += 100000;
+				result += AIBoard.ScoreWon;
 			else if (WinningPlayer() == HumanPlayer)
-				result += -100000;
+				result += AIBoard.ScoreLost;
 		}
 
 		ChainData data = new ChainData();

@@ -266,12 +266,12 @@ public class ComputerPlayerMoveLow : GameMove
 
 			int squareFormedCount = 0;
 			
-			if (score.mScore1 >= 100)
+			if (score.mScore1 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
 
-			if (score.mScore2 >= 100)
+			if (score.mScore2 >= AIBoard.ScoreLine4)
 			{
 				squareFormedCount++;
 			}
@@ -287,9 +287,9 @@ public class ComputerPlayerMoveLow : GameMove
 					// A move that ends the game overrides its score with the win or loss value; a
 					// draw keeps its plain score.
 					if (winningPlayer == turn)
-						currentScore = 100000;
+						currentScore = AIBoard.ScoreWon;
 					else if (winningPlayer != Player.Turn.None)
-						currentScore = -100000;
+						currentScore = AIBoard.ScoreLost;
 				}
 			}
 

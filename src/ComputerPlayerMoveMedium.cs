@@ -77,9 +77,9 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 
 		// Applies only once every earlier option scored -10 or less, that is when no safe move was
 		// found.
-		if (currentBestScore <= -10)
+		if (currentBestScore <= AIBoard.ScoreLine3)
 		{
-			if (score.mScore1 == -10 || score.mScore2 == -10)
+			if (score.mScore1 == AIBoard.ScoreLine3 || score.mScore2 == AIBoard.ScoreLine3)
 			{
 				GetSquareChainSize(mTmpData);
 				
@@ -139,7 +139,7 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 				
 				AIBoard.ScorePair score = mBoard.SetRightOrTopPath(m.mFrom, m.mTo);
 
-				if (score.mScore1 == 100)
+				if (score.mScore1 == AIBoard.ScoreLine4)
 				{
 					square.x3 = score.mScore1X1;
 					square.x4 = score.mScore1X2;
@@ -153,7 +153,7 @@ public class ComputerPlayerMoveMedium : ComputerPlayerMoveLow
 					}
 				}
 				
-				if (score.mScore2 == 100)
+				if (score.mScore2 == AIBoard.ScoreLine4)
 				{
 					square.x3 = score.mScore2X1;
 					square.x4 = score.mScore2X2;

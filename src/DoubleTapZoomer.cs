@@ -25,7 +25,7 @@ public class DoubleTapZoomer : MonoBehaviour
 	void Start()
 	{
 		// Zoom grows with board size: 16 dots doubles the scale, 8 dots gives 1.5x.
-		mScale = GamePreference.GetInstance().GetZerosCount() / 16f;
+		mScale = (float)GamePreference.GetInstance().GetZerosCount() / GamePreference.MaxZerosPerRow;
 
 		mTargetScale = new Vector3(1 + mScale, 1 + mScale, 1 + mScale);
 	}
